@@ -265,7 +265,7 @@ public class GamePlayScreen2 : BaseScreen {
     } else if (name.Equals("Lips")) {
       Lips.GetComponent < Image > ().sprite =
           GameDataManager.Instance.LipsUse[AdId];
-      PlayerPrefs.SetInt("LipsLips", AdId);
+      PlayerPrefs.SetInt("LipsId", AdId);
     } else if (name.Equals("Earing")) {
       Earings.GetComponent < Image > ().enabled = true;
       Earings.GetComponent < Image > ().sprite =

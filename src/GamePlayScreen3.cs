@@ -197,6 +197,7 @@ public class GamePlayScreen3 : BaseScreen {
       ad.GetComponent < Image > ().sprite = DataArrayname[i];
       ad.transform.SetParent(SidePanelParent, false);
     }
+    Animateobject();
   }
 
   void Animateobject() {
@@ -271,8 +272,8 @@ public class GamePlayScreen3 : BaseScreen {
     } else {}
     Debug.Log("Test test  =  " + id);
 
-    // Only GameDataManager.LipId is updated here. The "LipsId" pref read in OnActivate is left
-    // unchanged.
+    // LipsId is read by OnActivate here and on the other screens.
+    PlayerPrefs.SetInt("LipsId", id);
     GameDataManager.Instance.LipId = id;
   }
 

@@ -89,7 +89,7 @@ public class GamePlayScreen4 : BaseScreen {
 	{
 		Debug.Log ("Success Work hurrey!!!");
 		EyesLiner.GetComponent<Image>().enabled	=true;
-		EyesLiner.GetComponent<Image> ().sprite = GameDataManager.Instance.EyeLinerUse [PlayerPrefs.GetInt ("EyesLiner")];
+		EyesLiner.GetComponent<Image> ().sprite = GameDataManager.Instance.EyeLinerUse [PlayerPrefs.GetInt ("EyeLiner")];
 		EyesLash.GetComponent<Image>().enabled  =true;
 		EyesLash.GetComponent<Image> ().sprite = GameDataManager.Instance.EyeLashUse [PlayerPrefs.GetInt ("EyeLash")];
 		EyeShadow.GetComponent<Image>().enabled =true;

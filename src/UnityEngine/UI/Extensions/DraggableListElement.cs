@@ -193,12 +193,12 @@ namespace UnityEngine.UI.Extensions
         /// </summary>
         public void OnEndDrag(PointerEventData eventData)
         {
-            // audioNumber works as a 0/1 mute flag. Any other value leaves the volume as the drag
-            // set it.
-            if (PlayerPrefs.GetInt("audioNumber").Equals(0))
+            // audioNumber works as a 0/1 mute flag; a missing key reads as 1, as in LoginScreen. Any
+            // other value leaves the volume as the drag set it.
+            if (PlayerPrefs.GetInt("audioNumber", 1).Equals(0))
             {
                 AudioManager.Instance.audioSource.volume = 0;
-            } else if (PlayerPrefs.GetInt("audioNumber").Equals(1))
+            } else if (PlayerPrefs.GetInt("audioNumber", 1).Equals(1))
             {
                 AudioManager.Instance.audioSource.volume = 1;
             }
@@ -268,7 +268,7 @@ namespace UnityEngine.UI.Extensions
                 _draggingObject.transform.GetChild(1).gameObject.SetActive(false);
                 AudioManager.Instance.Stop();
                 // The int preference becomes the volume: 0 mutes, 1 is full.
-                AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber");
+                AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber", 1);
                 Invoke("MatchAdvertise", 1f);
                 _draggingObject.transform.GetChild(1).GetComponent<ParticleSystem>().Pause();
             }
@@ -276,7 +276,7 @@ namespace UnityEngine.UI.Extensions
             {
                 _draggingObject.transform.GetChild(1).gameObject.SetActive(false);
                 AudioManager.Instance.Stop();
-                AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber");
+                AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber", 1);
                 Invoke("MatchAdvertise", 1f);
                 _draggingObject.transform.GetChild(1).GetComponent<ParticleSystem>().Pause();
             }
