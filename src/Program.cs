@@ -70,7 +70,7 @@ public static class Program
 				ScrollManager.Instance.scrollBar.value = float.Parse(words[1], CultureInfo.InvariantCulture);
 				break;
 			case "wait":
-				for (int frames = (int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / EngineLoop.step - 0.001); frames > 1; frames--)
+				for (int frames = (int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / EngineLoop.step); frames > 1; frames--)
 					EngineLoop.Frame();
 				break;
 			case "look":

@@ -85,8 +85,14 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MakeoverGame");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MakeoverGame");
+
+        /// <summary>A folder that exists, as on a phone.</summary>
+        public static string persistentDataPath
+        {
+            get => Directory.CreateDirectory(dataPath).FullName;
+            set => dataPath = value;
+        }
 
         /// <summary>Set once Quit is called; the start then ends the program.</summary>
         public static bool quitting { get; internal set; }
@@ -121,7 +127,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Values()[key] = value;
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(file, values.Select(kv => kv.Key + "=" + kv.Value.ToString(CultureInfo.InvariantCulture)));
         }
     }

@@ -232,7 +232,8 @@ namespace UnityEngine
     /// </summary>
     public static class EngineLoop
     {
-        public const float step = 0.02f;
+        /// <summary>A power of two, so that sums of frame times stay exact.</summary>
+        public const float step = 1f / 64;
         internal static readonly List<Transform> roots = new List<Transform>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
@@ -321,7 +322,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in running)
                 if (mb.live) Call(mb, "Update");
             LeanTween.Update();
-            foreach (var call in invokes.Where(i => i.due <= time + 1e-6).ToList())
+            foreach (var call in invokes.Where(i => i.due <= time).ToList())
             {
                 invokes.Remove(call);
                 if (call.target.gameObject.destroyed) continue;
