@@ -92,7 +92,7 @@ public static class Program
 	/// <summary>Lifts the tool, moves the pointer onto the target's centre, lets a frame pass and drops it.</summary>
 	static void Drag(DraggableListElement tool, GameObject target)
 	{
-		PointerEventData pointer = new PointerEventData(EventSystem.current) { position = tool.transform.position };
+		PointerEventData pointer = new PointerEventData(EventSystem.current);
 		tool.OnBeginDrag(pointer);
 		EngineLoop.Frame();
 		pointer.position = target.transform.position;
@@ -118,11 +118,6 @@ public static class Program
 	{
 		go.SetActive(false);
 		return go;
-	}
-
-	static T Add<T>(GameObject go) where T : Component, new()
-	{
-		return go.AddComponent<T>();
 	}
 
 	/// <summary>A placeholder for every sprite and clip field; 10 sprites for some tools, 8 for the rest.</summary>
@@ -155,7 +150,7 @@ public static class Program
 	static T Screen<T>(Transform screens, ScreenType type, string background) where T : BaseScreen, new()
 	{
 		GameObject go = Child(screens, typeof(T).Name, 0, 0, 1200, 2000, background);
-		T screen = Add<T>(go);
+		T screen = go.AddComponent<T>();
 		screen.screen = type;
 		return screen;
 	}
@@ -170,9 +165,9 @@ public static class Program
 	/// <summary>A DraggableList: Content lays the elements out in a row, DraggableArea holds the dragged one.</summary>
 	static DraggableList List(GameObject owner, float x, float y)
 	{
-		DraggableList list = Add<DraggableList>(owner);
+		DraggableList list = owner.AddComponent<DraggableList>();
 		list.Content = (RectTransform)Child(owner.transform, "Content", x, y).transform;
-		Add<HorizontalLayoutGroup>(list.Content.gameObject).spacing = 100;
+		list.Content.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 100;
 		list.DraggableArea = (RectTransform)Child(owner.transform, "DraggableArea", x, y).transform;
 		return list;
 	}
@@ -180,8 +175,8 @@ public static class Program
 	static GameObject Draggable(Transform content, string name, string sprite)
 	{
 		GameObject go = Child(content, name, 0, 0, 60, 60, sprite);
-		Add<Collider2D>(go);
-		Add<DraggableListElement>(go);
+		go.AddComponent<Collider2D>();
+		go.AddComponent<DraggableListElement>();
 		return go;
 	}
 
@@ -192,27 +187,27 @@ public static class Program
 
 	static void BuildScene(Transform canvas)
 	{
-		GameDataManager data = Add<GameDataManager>(Child(canvas, "GameDataManager"));
+		GameDataManager data = Child(canvas, "GameDataManager").AddComponent<GameDataManager>();
 		Placeholders(data);
-		AudioManager audio = Add<AudioManager>(Child(canvas, "AudioManager"));
+		AudioManager audio = Child(canvas, "AudioManager").AddComponent<AudioManager>();
 		Placeholders(audio);
-		audio.audioSource = Add<AudioSource>(audio.gameObject);
-		BackgroundMusicPLayer music = Add<BackgroundMusicPLayer>(Child(canvas, "BackgroundMusic"));
-		music.audioSource = Add<AudioSource>(music.gameObject);
+		audio.audioSource = audio.gameObject.AddComponent<AudioSource>();
+		BackgroundMusicPLayer music = Child(canvas, "BackgroundMusic").AddComponent<BackgroundMusicPLayer>();
+		music.audioSource = music.gameObject.AddComponent<AudioSource>();
 
 		// The screens come before ScreenManager, so their Start runs before its Start switches them off.
 		Transform screens = Child(canvas, "Screens").transform;
-		ScreenManager screenManager = Add<ScreenManager>(Child(canvas, "ScreenManager"));
+		ScreenManager screenManager = Child(canvas, "ScreenManager").AddComponent<ScreenManager>();
 		screenManager.root = screens;
 		screenManager.loadingScreen = Hidden(Child(canvas, "LoadingScreen", 0, 0, 1200, 2000, "Loading"));
 		screenManager.ExitScreen = Child(canvas, "ExitScreen", 0, 0, 600, 400, "ExitPanel");
-		Add<ExitScreen>(Hidden(screenManager.ExitScreen));
-		screenManager.timer = Add<Timer>(Hidden(Child(canvas, "Timer", 0, 700, 200, 100, "Timer")));
+		Hidden(screenManager.ExitScreen).AddComponent<ExitScreen>();
+		screenManager.timer = Hidden(Child(canvas, "Timer", 0, 700, 200, 100, "Timer")).AddComponent<Timer>();
 		Transform prefabs = Hidden(Child(canvas, "Prefabs")).transform;
 
 		LoginScreen login = Screen<LoginScreen>(screens, ScreenType.splash, "LoginBackground");
 		GameObject sound = Child(login.transform, "Sound", 400, 800, 100, 100, "SoundToggle");
-		login.SoundBtn = Add<Toggle>(sound);
+		login.SoundBtn = sound.AddComponent<Toggle>();
 		login.SoundBtn.graphic = Child(sound.transform, "Checkmark", 0, 0, 100, 100, "Checkmark").GetComponent<Image>();
 		login.SoundBtn.graphic.enabled = false;
 		login.SoundBtn.onValueChanged.AddListener(login.ToggleAudio);
@@ -220,13 +215,13 @@ public static class Program
 		Screen<LevelScreen>(screens, ScreenType.LevelScreen, "LevelBackground");
 
 		GamePlayScreen spa = Screen<GamePlayScreen>(screens, ScreenType.GamePlayScreen, "SpaBackground");
-		Add<Animator>(spa.gameObject);
+		spa.gameObject.AddComponent<Animator>();
 		GameObject toolBar = Child(spa.transform, "ToolBar");
-		ScrollManager scroll = Add<ScrollManager>(toolBar);
-		scroll.scrollRect = Add<ScrollRect>(toolBar);
-		scroll.scrollBar = spa.s1 = Add<Scrollbar>(Child(toolBar.transform, "Scrollbar", 0, -800, 1000, 20, "Scrollbar"));
+		ScrollManager scroll = toolBar.AddComponent<ScrollManager>();
+		scroll.scrollRect = toolBar.AddComponent<ScrollRect>();
+		scroll.scrollBar = spa.s1 = Child(toolBar.transform, "Scrollbar", 0, -800, 1000, 20, "Scrollbar").AddComponent<Scrollbar>();
 		Transform face = Child(spa.transform, "Face", 0, 200, 1000, 1000, "Face").transform;
-		Add<ToolObject>(face.gameObject);
+		face.gameObject.AddComponent<ToolObject>();
 		DraggableList tools = List(spa.gameObject, -500, -700);
 		for (int i = 0; i < Tools.Length; i++)
 		{
@@ -237,23 +232,25 @@ public static class Program
 				tool.GetComponent<Image>().sprite = panel;
 			Child(tool.transform, Tools[i] + "Shadow", 0, 0, 0, 0, "Shadow");
 			if (i >= 5 && i <= 8)
-				Add<ParticleSystem>(Particles(tool.transform, Tools[i] + "Particles"));
+				Particles(tool.transform, Tools[i] + "Particles").AddComponent<ParticleSystem>();
 		}
 		foreach (int side in new[] { -1, 1 })
 		{
 			string left = side < 0 ? "Left" : "Right";
-			Add<EyeCucumber>(Add<Collider2D>(Child(face, left + "Eye", side * 250, 150, 120, 60, "CucumberSlice")).gameObject);
-			EyeDarkRemover dark = Add<EyeDarkRemover>(Child(face, left + "DarkCircle", side * 250, 60, 120, 40, "DarkCircle"));
-			Add<Collider2D>(dark.gameObject);
+			GameObject eye = Child(face, left + "Eye", side * 250, 150, 120, 60, "CucumberSlice");
+			eye.AddComponent<Collider2D>();
+			eye.AddComponent<EyeCucumber>();
+			EyeDarkRemover dark = Child(face, left + "DarkCircle", side * 250, 60, 120, 40, "DarkCircle").AddComponent<EyeDarkRemover>();
+			dark.gameObject.AddComponent<Collider2D>();
 			dark.dark = dark.GetComponent<Image>().sprite;
 			dark.RemovedDark = new Sprite("ClearSkin");
 			GameObject eyebrow = Child(face, left + "Eyebrow");
-			Add<Animator>(eyebrow);
+			eyebrow.AddComponent<Animator>();
 			for (int hair = 0; hair < 3; hair++)
 			{
 				GameObject go = Child(eyebrow.transform, left + "EyeHair" + (hair == 0 ? "" : " (" + hair + ")"), side * 150 * (hair + 1), 300, 20, 20, "EyebrowHair");
-				Add<Collider2D>(go);
-				HairEyeAnimation plucked = Add<HairEyeAnimation>(go);
+				go.AddComponent<Collider2D>();
+				HairEyeAnimation plucked = go.AddComponent<HairEyeAnimation>();
 				plucked.Parent = eyebrow;
 				plucked.Own = go.GetComponent<Image>();
 			}
@@ -261,54 +258,54 @@ public static class Program
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject go = Child(face, i == 0 ? "Pimple" : "Pimple (" + i + ")", (i - 1) * 350, i == 1 ? -300 : -200, 30, 30, "Pimple");
-			Add<Collider2D>(go);
-			PimpleRemove pimple = Add<PimpleRemove>(go);
+			go.AddComponent<Collider2D>();
+			PimpleRemove pimple = go.AddComponent<PimpleRemove>();
 			pimple.PimpleSprite = go.GetComponent<Image>().sprite;
 			pimple.PimpleRed = new Sprite("RedPimple");
 		}
 		spa.ParticlObject = Particles(spa.transform, "ParticlObject");
 
 		GamePlayScreen2 makeup = Face(Screen<GamePlayScreen2>(screens, ScreenType.GamePlayScreen2, "MakeupBackground"));
-		Add<Animator>(makeup.gameObject);
-		makeup.s1 = Add<Scrollbar>(Child(makeup.transform, "Scrollbar", 0, -800, 1000, 20, "Scrollbar"));
+		makeup.gameObject.AddComponent<Animator>();
+		makeup.s1 = Child(makeup.transform, "Scrollbar", 0, -800, 1000, 20, "Scrollbar").AddComponent<Scrollbar>();
 		GameObject lips = Field(makeup, "Lips");
 		((RectTransform)lips.transform).anchoredPosition = new Vector2(0, -150);
 		foreach (string part in new[] { "UpperLip", "LowerLip" })
 		{
 			GameObject lip = Child(lips.transform, part, 0, part == "UpperLip" ? 15 : -15, 80, 20, part);
-			Add<Collider2D>(lip);
-			Add<LipStickView>(lip).array = Enumerable.Range(0, 10).Select(i => new Sprite(part + i)).ToArray();
+			lip.AddComponent<Collider2D>();
+			lip.AddComponent<LipStickView>().array = Enumerable.Range(0, 10).Select(i => new Sprite(part + i)).ToArray();
 		}
 		makeup.SidePanel = Hidden(Child(makeup.transform, "SidePanel", 101, 0, 200, 1600, "SidePanel"));
 		makeup.SidePanelParent = Child(makeup.SidePanel.transform, "SidePanelParent").transform;
 		makeup.MainObjPanel = Child(prefabs, "MainObjPanel", 0, 0, 100, 100, "Thumbnail");
-		Add<Button>(makeup.MainObjPanel);
+		makeup.MainObjPanel.AddComponent<Button>();
 		DraggableList lipsticks = List(makeup.gameObject, -450, -600);
 		for (int i = 0; i < 10; i++)
 			Draggable(lipsticks.Content, "Lipstick" + i, "Lipstick" + i);
 		makeup.ParticlObject = Particles(makeup.transform, "ParticlObject");
 
 		GamePlayScreen3 dressUp = Face(Screen<GamePlayScreen3>(screens, ScreenType.GamePlayScreen3, "DressUpBackground"), "Lips", "DressUp", "Sandles");
-		Add<Animator>(dressUp.gameObject);
+		dressUp.gameObject.AddComponent<Animator>();
 		dressUp.SidePanel = Hidden(Child(dressUp.transform, "SidePanel", 101, 0, 200, 1600, "SidePanel"));
 		dressUp.SidePanelParent = Child(dressUp.SidePanel.transform, "SidePanelParent").transform;
 		dressUp.MainObjPanel1 = Child(prefabs, "MainObjPanel1", 0, 0, 100, 100, "Thumbnail");
-		Add<Button>(dressUp.MainObjPanel1);
+		dressUp.MainObjPanel1.AddComponent<Button>();
 		dressUp.ParticlObject = Particles(dressUp.transform, "ParticlObject");
 
 		GamePlayScreen4 final = Face(Screen<GamePlayScreen4>(screens, ScreenType.GamePlayScreen4, "Background0"), "Lips", "DressUp", "Sandles");
 		final.BackGroundImages = Enumerable.Range(0, 6).Select(i => new Sprite("Background" + i)).ToArray();
 		foreach (string button in new[] { "btnSetting", "btnBack", "btnbackground", "btncamera", "btnAudio", "btnSettingNext", "btnSettingsPreiousBtn", "btnshare" })
-			Add<Button>(Field(final, button));
+			Field(final, button).AddComponent<Button>();
 		final.BGPANEL = Child(final.transform, "BGPANEL", 0, -600, 1000, 200, "BackgroundPanel");
 		for (int i = 1; i <= 6; i++)
 		{
-			Button play = Add<Button>(Child(final.BGPANEL.transform, "play" + i, (i - 3.5f) * 150, 0, 120, 120, "Background" + (i - 1)));
+			Button play = Child(final.BGPANEL.transform, "play" + i, (i - 3.5f) * 150, 0, 120, 120, "Background" + (i - 1)).AddComponent<Button>();
 			Hidden(Child(play.transform, "Highlight", 0, 0, 120, 120, "Highlight"));
 			int id = i - 1;
 			play.onClick.AddListener(() => final.BackgroundChange(id));
 			typeof(GamePlayScreen4).GetField("play" + i).SetValue(final, play);
 		}
-		Add<ShareImage>(final.gameObject);
+		final.gameObject.AddComponent<ShareImage>();
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x, y);
     }
 
     public struct Vector3
@@ -28,7 +27,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
         public static Quaternion identity => new Quaternion { w = 1 };
     }
 

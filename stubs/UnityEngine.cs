@@ -21,10 +21,9 @@ namespace UnityEngine
         /// <summary>A separate copy of an object with its children and components, at the scene's root.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = source.CloneInto(null);
+            GameObject copy = ((GameObject)(Object)original).CloneInto(null);
             EngineLoop.Refresh(copy);
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components.First(c => c.GetType() == original.GetType());
+            return (T)(Object)copy;
         }
 
         /// <summary>Takes effect at the end of the frame.</summary>
@@ -177,8 +176,6 @@ namespace UnityEngine
             set => localPosition = _parent == null ? value : value - _parent.position;
         }
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 world = position;
@@ -265,7 +262,7 @@ namespace UnityEngine
         }
 
         /// <summary>Every object of the scene, in drawing order.</summary>
-        public static IEnumerable<GameObject> Scene() => roots.ToArray().SelectMany(Tree);
+        internal static IEnumerable<GameObject> Scene() => roots.ToArray().SelectMany(Tree);
 
         internal static void Refresh(GameObject top)
         {
