@@ -328,10 +328,8 @@ namespace UnityEngine
             }
             foreach (IEnumerator routine in coroutines.ToList())
                 if (!routine.MoveNext()) coroutines.Remove(routine);
-            foreach (Object obj in destroyQueue.ToList())
+            foreach (GameObject go in destroyQueue.OfType<GameObject>().ToList())
             {
-                GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-                if (obj is Component c) { go.components.Remove(c); continue; }
                 go.SetActive(false);
                 go.destroyed = true;
                 (go.transform.parent == null ? roots : go.transform.parent.children).Remove(go.transform);
