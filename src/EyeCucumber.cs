@@ -9,6 +9,7 @@ public class EyeCucumber : MonoBehaviour
     public static bool isTimer;
     public static float time;
     public static int isRemove;
+    static int timeFrame;
 
 
     void OnEnable()
@@ -19,13 +20,21 @@ public class EyeCucumber : MonoBehaviour
         time = 0;
     }
 
+    void OnDisable()
+    {
+        ScrollManager.Instance.onScrollBarStateChanged -= onScrollBarStateChanged;
+    }
+
     // Update is called once per frame
     void Update()
     {
         // Time only counts once two cucumbers are placed.
         if (isTimer && EyeCucuberPlase == 2)
         {
-            time += Time.deltaTime;
+            // Both eyes run this, so the shared time advances only once a frame.
+            if (timeFrame != Time.frameCount)
+                time += Time.deltaTime;
+            timeFrame = Time.frameCount;
             Debug.Log("Time +" + time);
 
             if (!ScreenManager.Instance.timer.gameObject.activeSelf)

@@ -10,6 +10,7 @@ public class EyeDarkRemover : MonoBehaviour
     public static bool isTimer;
     public static float time;
     public static int isRemove;
+    static int timeFrame;
     public Sprite dark, RemovedDark;
     void OnEnable()
     {
@@ -22,13 +23,21 @@ public class EyeDarkRemover : MonoBehaviour
         time = 0;
     }
 
+    void OnDisable()
+    {
+        ScrollManager.Instance.onScrollBarStateChanged -= onScrollBarStateChanged;
+    }
+
     // Update is called once per frame
     void Update()
     {
         // Time only counts once both eyes have been treated.
         if (isTimer && EyeDarkRemoverPlase == 2)
         {
-            time += Time.deltaTime;
+            // Both eyes run this, so the shared time advances only once a frame.
+            if (timeFrame != Time.frameCount)
+                time += Time.deltaTime;
+            timeFrame = Time.frameCount;
             Debug.Log("Time +" + time);
 
             if (!ScreenManager.Instance.timer.gameObject.activeSelf)

@@ -197,8 +197,8 @@ public class GamePlayScreen2 : BaseScreen {
 
   void Animateobject() {
     Debug.Log("First Count = " + SidePanelParent.childCount);
-    // Destroy takes effect at frame end, so children removed by clear() in the same click are
-    // still counted here. Counts other than 8 or 10 play no animation.
+    // clear() detaches the old thumbnails, whose Destroy takes effect at frame end, so only the
+    // new ones are counted here. Counts other than 8 or 10 play no animation.
     if (SidePanelParent.childCount == 8) {
       Debug.Log("in condiont 8 Count = ");
       gameObject.GetComponent < Animator > ().Play("ToolsFor8");
@@ -214,7 +214,7 @@ public class GamePlayScreen2 : BaseScreen {
         GameDataManager.Instance.HairUse[0];
     Eyes.GetComponent < Image > ().sprite =
         GameDataManager.Instance.EyeLensUse[0];
-    EyesLiner.GetComponent < Image > ().enabled = true;
+    EyesLiner.GetComponent < Image > ().enabled = false;
     EyesLash.GetComponent < Image > ().enabled = false;
     EyeShadow.GetComponent < Image > ().enabled = false;
     Blusher.GetComponent < Image > ().enabled = false;
@@ -295,6 +295,7 @@ public class GamePlayScreen2 : BaseScreen {
     foreach(Transform child in SidePanelParent.transform) {
       Destroy(child.gameObject);
     }
+    SidePanelParent.DetachChildren();
   }
 
   public void LipsClick(int id) {

@@ -263,6 +263,7 @@ public class GamePlayScreen3 : BaseScreen {
     foreach(Transform child in SidePanelParent.transform) {
       Destroy(child.gameObject);
     }
+    SidePanelParent.DetachChildren();
   }
 
   public void LipsClick(int id) {

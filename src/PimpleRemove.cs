@@ -18,6 +18,13 @@ public class PimpleRemove : MonoBehaviour {
 	{
 		ScrollManager.Instance.onScrollBarStateChanged += onScrollBarStateChanged;
 		ResetPimple ();
+		numberOfRub = 0;
+		PimpleImg.color = Color.white;
+	}
+
+	void OnDisable()
+	{
+		ScrollManager.Instance.onScrollBarStateChanged -= onScrollBarStateChanged;
 	}
 
 	void ResetPimple()
@@ -70,22 +77,22 @@ public class PimpleRemove : MonoBehaviour {
 		if (numberOfRub == 1)
 		{
 			AudioManager.Instance.PlayPimpleRemove ();
-			PimpleImg.color=new Color(188,135,135,255);
+			PimpleImg.color=new Color32(188,135,135,255);
 		}
 		else if (numberOfRub == 2) 
 		{
 			AudioManager.Instance.PlayPimpleRemove ();
-			PimpleImg.color=new Color(188,135,135,200);
+			PimpleImg.color=new Color32(188,135,135,200);
 		} 
 		else if (numberOfRub == 3)
 		{
 			AudioManager.Instance.PlayPimpleRemove ();
-			PimpleImg.color=new Color(188,135,135,150);
+			PimpleImg.color=new Color32(188,135,135,150);
 		}
 		else if (numberOfRub == 4) 
 		{
 			AudioManager.Instance.PlayPimpleRemove ();
-			PimpleImg.color=new Color(188,135,135,75);
+			PimpleImg.color=new Color32(188,135,135,75);
 		}
 		else if (numberOfRub == 5)
 		{

@@ -38,6 +38,13 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1, 1);
     }
 
+    public struct Color32
+    {
+        public byte r, g, b, a;
+        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+    }
+
     /// <summary>A blank placeholder: no art is shipped, only the name.</summary>
     public class Sprite : Object
     {
@@ -62,6 +69,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => EngineLoop.step;
+        public static int frameCount => (int)EngineLoop.frameCount;
     }
 
     public enum KeyCode { Escape }

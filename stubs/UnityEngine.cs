@@ -197,6 +197,13 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+
+        public void DetachChildren()
+        {
+            foreach (Transform child in children.ToArray())
+                child.SetParent(null, true);
+        }
+
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -44,10 +45,13 @@ public class SpaTests : GameTest
 	}
 
 	[Fact]
-	public void TheFirstDragOnAFirstStartLeavesTheSoundOn()
+	public void TheFirstDragOnAFirstStartLeavesTheSoundOnAndAMutedGameStaysMuted()
 	{
 		Play("drag Cucumber LeftEye");
 		Assert.Equal(1, AudioManager.Instance.audioSource.volume);
+		Program.Start();
+		Play("click Sound", "send LoginScreen Play", "wait 1", "send LevelScreen LevelClick 1");
+		Assert.Contains("AudioManager plays CucumberPut at volume 0", Play("drag Cucumber RightEye"));
 	}
 
 	[Fact]
@@ -84,7 +88,7 @@ public class SpaTests : GameTest
 		Assert.Null(Find("Timer"));
 		Play("drag Cucumber RightEye");
 		Assert.True(Shown("LeftEye") && Shown("RightEye") && Shown("Timer"));
-		string done = Play("wait 2.5");
+		string done = Play("wait 5");
 		Assert.False(Shown("LeftEye") || Shown("RightEye") || Shown("Timer"));
 		Assert.Contains("AudioManager plays HappyFeel0", done);
 		Assert.True(Shown("ParticlObject"));
@@ -100,7 +104,7 @@ public class SpaTests : GameTest
 		Assert.Equal("DarkCircle", SpriteOf("RightDarkCircle"));
 		Play("drag EyeDarkRemover RightDarkCircle");
 		Assert.True(Shown("Timer"));
-		Assert.Contains("AudioManager plays HappyFeel0", Play("wait 2.5"));
+		Assert.Contains("AudioManager plays HappyFeel0", Play("wait 5"));
 		Assert.Null(Find("Timer"));
 	}
 
@@ -114,7 +118,7 @@ public class SpaTests : GameTest
 		foreach (float alpha in alphas)
 		{
 			Assert.Contains("AudioManager plays PimpleRemove", Play("drag PimpleBrush Pimple"));
-			Assert.Equal(alpha, ImageOf("Pimple").color.a);
+			Assert.Equal(alpha / 255, ImageOf("Pimple").color.a);
 		}
 		Assert.Contains("AudioManager plays HappyFeel0", Play("drag PimpleBrush Pimple"));
 		Assert.Equal(0, ImageOf("Pimple").color.a);
@@ -151,5 +155,7 @@ public class SpaTests : GameTest
 		Assert.False(Shown("LeftEye"));
 		Assert.Equal("DarkCircle", SpriteOf("LeftDarkCircle"));
 		Assert.Equal("Pimple", SpriteOf("Pimple"));
+		Play("send GamePlayScreen GameBack", "send LevelScreen LevelClick 1");
+		Assert.Equal(3, ScrollManager.Instance.onScrollBarStateChanged.GetInvocationList().Count(handler => handler.Target is PimpleRemove));
 	}
 }

@@ -56,11 +56,11 @@ namespace UnityEngine.UI.Extensions
             _draggingObject.SetParent(_draggableList.DraggableArea, false);
             _draggingObject.SetAsLastSibling();
 
-                // Both tools use the cucumber clip at full volume. OnEndDrag resets the volume
-                // from the audioNumber preference.
+                // Both tools use the cucumber clip, at the volume the audioNumber preference sets,
+                // as OnEndDrag does.
                 if( _draggingObject.tag.Equals("Cucumber") || _draggingObject.tag.Equals("eyedarkremover")) {
                 AudioManager.Instance.PlayCucumberClip();
-                AudioManager.Instance.audioSource.volume = 1;
+                AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber", 1);
             }
             if (_draggingObject.gameObject.tag.Equals("Twizzer"))
             {
@@ -225,7 +225,10 @@ namespace UnityEngine.UI.Extensions
                 {
                     // worldPositionStays true leaves the element where it was dropped.
                     _draggingObject.SetParent(_currentDroppableListRaycasted.transform, true);
-                    _draggingObject.transform.GetChild(0).gameObject.SetActive(true);
+                    if (_draggingObject.transform.childCount > 0)
+                    {
+                        _draggingObject.transform.GetChild(0).gameObject.SetActive(true);
+                    }
                 }
                 else
                 {
