@@ -74,8 +74,6 @@ public class HairEyeAnimation : MonoBehaviour {
 	{
 		if (this.gameObject.name=="RightEyeHair") {
 			Own.GetComponent<Image> ().enabled = true;
-			float y=100.1f;
-			y=this.gameObject.transform.position.y;
 		} else if (this.gameObject.name == "RightEyeHair (1)") {
 			Own.GetComponent<Image> ().enabled = false;
 			Parent.GetComponent<Animator> ().Play ("RightTwo");

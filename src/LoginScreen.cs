@@ -61,7 +61,7 @@ public class LoginScreen : BaseScreen {
 	private void setValue(int level)
 	{
 		// 0 = on     1 = off
-		AudioManager.Instance.audioSource.volume =(float) level;
+		AudioManager.Instance.audioSource.volume = level;
 		BackgroundMusicPLayer.Instance.BGAudioVolume (level);
 	}
 
