@@ -141,7 +141,7 @@ public class GamePlayScreen2 : BaseScreen {
 
 
   void SetGameObjectData(string DataName) {
-    // The tool strings must match those in MyMethod exactly. For an unmatched string, the count
+    // The tool strings must match those in SelectItem exactly. For an unmatched string, the count
     // and array from the previous call are reused.
     if (DataName.Equals("Hair")) {
       DataValueCount = GameDataManager.Instance.HairPanel.Length;
@@ -177,20 +177,20 @@ public class GamePlayScreen2 : BaseScreen {
       DataArrayname = GameDataManager.Instance.NeckLessPanel;
     }
 
-    // Copying i into DataCount gives each listener its own index. If the lambda captured i
+    // Copying i into DataIndex gives each listener its own index. If the lambda captured i
     // directly, every button would share one variable, so with 8 thumbnails all buttons would pass
     // 8.
     for (int i = 0; i < DataValueCount; i++) {
-      GameObject ad = Instantiate(MainObjPanel);
+      GameObject thumbnail = Instantiate(MainObjPanel);
       // For example, "Hair3". The name is only for identification in the hierarchy.
-      ad.name = DataName + i;
-      int DataCount = i;
-      ad.GetComponent < Button > ().onClick.AddListener(() => {
-        MyMethod(DataCount, DataName);
+      thumbnail.name = DataName + i;
+      int DataIndex = i;
+      thumbnail.GetComponent < Button > ().onClick.AddListener(() => {
+        SelectItem(DataIndex, DataName);
       });
-      ad.GetComponent < Image > ().sprite = DataArrayname[i];
+      thumbnail.GetComponent < Image > ().sprite = DataArrayname[i];
       // Passing false keeps the thumbnail's local layout instead of its world position.
-      ad.transform.SetParent(SidePanelParent, false);
+      thumbnail.transform.SetParent(SidePanelParent, false);
     }
     Animateobject();
   }
@@ -229,53 +229,53 @@ public class GamePlayScreen2 : BaseScreen {
   }
 
   /// <summary>
-  /// AdId is an index into the Panel array, reused for the Use array. The two arrays must stay in
+  /// ItemId is an index into the Panel array, reused for the Use array. The two arrays must stay in
   /// the same order and length.
   /// </summary>
-  void MyMethod(int AdId, string name) {
+  void SelectItem(int ItemId, string name) {
     SetParticlGameObjectTrue();
     if (name.Equals("Hair")) {
       Hairstyle.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.HairUse[AdId];
-      PlayerPrefs.SetInt("HairStyle", AdId);
+          GameDataManager.Instance.HairUse[ItemId];
+      PlayerPrefs.SetInt("HairStyle", ItemId);
     } else if (name.Equals("EyeLens")) {
       Eyes.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EyeLensUse[AdId];
-      PlayerPrefs.SetInt("EyesLens", AdId);
+          GameDataManager.Instance.EyeLensUse[ItemId];
+      PlayerPrefs.SetInt("EyesLens", ItemId);
     } else if (name.Equals("EyeLiner")) {
       EyesLiner.GetComponent < Image > ().enabled = true;
       EyesLiner.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EyeLinerUse[AdId];
-      PlayerPrefs.SetInt("EyeLiner", AdId);
+          GameDataManager.Instance.EyeLinerUse[ItemId];
+      PlayerPrefs.SetInt("EyeLiner", ItemId);
     } else if (name.Equals("EyeLash")) {
       EyesLash.GetComponent < Image > ().enabled = true;
       EyesLash.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EyeLashUse[AdId];
-      PlayerPrefs.SetInt("EyeLash", AdId);
+          GameDataManager.Instance.EyeLashUse[ItemId];
+      PlayerPrefs.SetInt("EyeLash", ItemId);
     } else if (name.Equals("EyeShadow")) {
       EyeShadow.GetComponent < Image > ().enabled = true;
       EyeShadow.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EyeShadowUse[AdId];
-      PlayerPrefs.SetInt("EyeShadow", AdId);
+          GameDataManager.Instance.EyeShadowUse[ItemId];
+      PlayerPrefs.SetInt("EyeShadow", ItemId);
     } else if (name.Equals("Blusher")) {
       Blusher.GetComponent < Image > ().enabled = true;
       Blusher.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.BlusherUse[AdId];
-      PlayerPrefs.SetInt("Blusher", AdId);
+          GameDataManager.Instance.BlusherUse[ItemId];
+      PlayerPrefs.SetInt("Blusher", ItemId);
     } else if (name.Equals("Lips")) {
       Lips.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.LipsUse[AdId];
-      PlayerPrefs.SetInt("LipsId", AdId);
+          GameDataManager.Instance.LipsUse[ItemId];
+      PlayerPrefs.SetInt("LipsId", ItemId);
     } else if (name.Equals("Earing")) {
       Earings.GetComponent < Image > ().enabled = true;
       Earings.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EaringUse[AdId];
-      PlayerPrefs.SetInt("Earing", AdId);
+          GameDataManager.Instance.EaringUse[ItemId];
+      PlayerPrefs.SetInt("Earing", ItemId);
     } else if (name.Equals("NeckLess")) {
       NeckLess.GetComponent < Image > ().enabled = true;
       NeckLess.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.NeckLessUse[AdId];
-      PlayerPrefs.SetInt("NeckLess", AdId);
+          GameDataManager.Instance.NeckLessUse[ItemId];
+      PlayerPrefs.SetInt("NeckLess", ItemId);
     }
     ViewDataValueCount = ViewDataArrayname;
   }

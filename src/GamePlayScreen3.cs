@@ -186,16 +186,16 @@ public class GamePlayScreen3 : BaseScreen {
       DataArrayname = GameDataManager.Instance.NeckLessPanel;
     }
 
-    // Copying i into DataCount gives each listener its own index rather than the final loop value.
+    // Copying i into DataIndex gives each listener its own index rather than the final loop value.
     for (int i = 0; i < DataValueCount; i++) {
-      GameObject ad = Instantiate(MainObjPanel1);
-      ad.name = DataName + i;
-      int DataCount = i;
-      ad.GetComponent < Button > ().onClick.AddListener(() => {
-        MyMethod(DataCount, DataName);
+      GameObject thumbnail = Instantiate(MainObjPanel1);
+      thumbnail.name = DataName + i;
+      int DataIndex = i;
+      thumbnail.GetComponent < Button > ().onClick.AddListener(() => {
+        SelectItem(DataIndex, DataName);
       });
-      ad.GetComponent < Image > ().sprite = DataArrayname[i];
-      ad.transform.SetParent(SidePanelParent, false);
+      thumbnail.GetComponent < Image > ().sprite = DataArrayname[i];
+      thumbnail.transform.SetParent(SidePanelParent, false);
     }
     Animateobject();
   }
@@ -221,30 +221,30 @@ public class GamePlayScreen3 : BaseScreen {
         GameDataManager.Instance.SandlesUse[0];
   }
 
-  void MyMethod(int AdId, string name) {
+  void SelectItem(int ItemId, string name) {
     SetParticlGameObjectTrue();
     if (name.Equals("Hair")) {
       Hairstyle.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.HairUse[AdId];
-      PlayerPrefs.SetInt("HairStyle", AdId);
+          GameDataManager.Instance.HairUse[ItemId];
+      PlayerPrefs.SetInt("HairStyle", ItemId);
     } else if (name.Equals("sandles")) {
       Sandles.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.SandlesUse[AdId];
-      PlayerPrefs.SetInt("Sandles", AdId);
+          GameDataManager.Instance.SandlesUse[ItemId];
+      PlayerPrefs.SetInt("Sandles", ItemId);
     } else if (name.Equals("Dress-Up")) {
       DressUp.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.DressUpUse[AdId];
-      PlayerPrefs.SetInt("Dress", AdId);
+          GameDataManager.Instance.DressUpUse[ItemId];
+      PlayerPrefs.SetInt("Dress", ItemId);
     } else if (name.Equals("Earings")) {
       Earings.GetComponent < Image > ().enabled = true;
       Earings.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.EaringUse[AdId];
-      PlayerPrefs.SetInt("Earing", AdId);
+          GameDataManager.Instance.EaringUse[ItemId];
+      PlayerPrefs.SetInt("Earing", ItemId);
     } else if (name.Equals("NeckLess")) {
       NeckLess.GetComponent < Image > ().enabled = true;
       NeckLess.GetComponent < Image > ().sprite =
-          GameDataManager.Instance.NeckLessUse[AdId];
-      PlayerPrefs.SetInt("NeckLess", AdId);
+          GameDataManager.Instance.NeckLessUse[ItemId];
+      PlayerPrefs.SetInt("NeckLess", ItemId);
     }
     ViewDataValueCount = ViewDataArrayname;
   }
