@@ -18,7 +18,7 @@ public class EyeDarkRemover : MonoBehaviour
         // after.
         gameObject.GetComponent<Image>().enabled = true;
         ScrollManager.Instance.onScrollBarStateChanged += onScrollBarStateChanged;
-        resetCucmber();
+        resetDark();
         EyeDarkRemoverPlase = 0;
         time = 0;
     }
@@ -74,11 +74,11 @@ public class EyeDarkRemover : MonoBehaviour
         Image elm = gameObject.GetComponent<Image>();
         if (elm.sprite == RemovedDark)
         {
-            resetCucmber();
+            resetDark();
         }
     }
 
-    void resetCucmber()
+    void resetDark()
     {
         Image elm = gameObject.GetComponent<Image>();
         elm.sprite = dark;

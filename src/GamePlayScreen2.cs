@@ -70,7 +70,7 @@ public class GamePlayScreen2 : BaseScreen {
     Invoke("OffAnimation", 4F);
     AudioManager.Instance.PlayEntryEffectClip();
     gameObject.GetComponent<Animator>().Play("MovingTools");
-    SetDataForLipstick();
+    SetSavedMakeup();
   }
 
 
@@ -78,7 +78,7 @@ public class GamePlayScreen2 : BaseScreen {
   /// A key that was never saved reads as 0, so a first visit shows entry 0 of each Use array. A
   /// saved index outside its array throws.
   /// </summary>
-  void SetDataForLipstick() {
+  void SetSavedMakeup() {
     Hairstyle.GetComponent < Image > ().sprite =
         GameDataManager.Instance.HairUse[PlayerPrefs.GetInt("HairStyle")];
     Eyes.GetComponent < Image > ().sprite =
@@ -304,7 +304,7 @@ public class GamePlayScreen2 : BaseScreen {
       SidePanel.SetActive(false);
     } else {}
     Debug.Log("Test test  =  " + id);
-    // LipsId is read by SetDataForLipstick here and by GamePlayScreen3.OnActivate.
+    // LipsId is read by SetSavedMakeup here and by GamePlayScreen3.OnActivate.
     PlayerPrefs.SetInt("LipsId", id);
     GameDataManager.Instance.LipId = id;
   }

@@ -101,7 +101,7 @@ public class GamePlayScreen3 : BaseScreen {
         NeckLess.GetComponent < Image > ().enabled = false;
         IsStart = false;
       } else {
-        SetDataForLipstick();
+        SetSavedMakeup();
       }
     }
   }
@@ -111,7 +111,7 @@ public class GamePlayScreen3 : BaseScreen {
   /// Re-enables every makeup and jewellery image. A missing key shows entry 0 rather than hiding
   /// the layer.
   /// </summary>
-  void SetDataForLipstick() {
+  void SetSavedMakeup() {
     Debug.Log("Success Work hurrey!!!");
     Eyes.GetComponent < Image > ().sprite =
         GameDataManager.Instance.EyeLensUse[PlayerPrefs.GetInt("EyesLens")];

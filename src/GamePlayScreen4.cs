@@ -78,14 +78,14 @@ public class GamePlayScreen4 : BaseScreen {
 		}
 		else
 		{
-			SetDataForLipstick ();
+			SetSavedMakeup ();
 		}
 	}
 	/// <summary>
 	/// Each layer is switched on before its sprite is set from the saved index. A missing key
 	/// selects index 0.
 	/// </summary>
-	void SetDataForLipstick()
+	void SetSavedMakeup()
 	{
 		Debug.Log ("Success Work hurrey!!!");
 		EyesLiner.GetComponent<Image>().enabled	=true;

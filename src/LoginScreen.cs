@@ -43,7 +43,7 @@ public class LoginScreen : BaseScreen {
 		setValue (x);
 	}
 
-	public void ToggleAudio(bool isOnsa)
+	public void ToggleAudio(bool isOn)
 	{
 		// Uses the toggle's current state, not the passed argument.
 		if (SoundBtn.isOn) 

@@ -240,9 +240,9 @@ namespace UnityEngine.UI.Extensions
 
             if (_draggingObject.gameObject.tag.Equals("FaceScream") || _draggingObject.gameObject.tag.Equals("Ad"))
             {
-                // Invoke finds MatchAdvertise by name one second later, so renaming that method
+                // Invoke finds PlayRandomHappyFeel by name one second later, so renaming that method
                 // silently stops the clip.
-                Invoke("MatchAdvertise", 1f);
+                Invoke("PlayRandomHappyFeel", 1f);
             }
             if (_draggingObject.gameObject.tag.Equals("Twizzer"))
             {
@@ -272,7 +272,7 @@ namespace UnityEngine.UI.Extensions
                 AudioManager.Instance.Stop();
                 // The int preference becomes the volume: 0 mutes, 1 is full.
                 AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber", 1);
-                Invoke("MatchAdvertise", 1f);
+                Invoke("PlayRandomHappyFeel", 1f);
                 _draggingObject.transform.GetChild(1).GetComponent<ParticleSystem>().Pause();
             }
             else if (_draggingObject.name.Equals("washer1"))
@@ -280,19 +280,19 @@ namespace UnityEngine.UI.Extensions
                 _draggingObject.transform.GetChild(1).gameObject.SetActive(false);
                 AudioManager.Instance.Stop();
                 AudioManager.Instance.audioSource.volume = PlayerPrefs.GetInt("audioNumber", 1);
-                Invoke("MatchAdvertise", 1f);
+                Invoke("PlayRandomHappyFeel", 1f);
                 _draggingObject.transform.GetChild(1).GetComponent<ParticleSystem>().Pause();
             }
         }
 
 
-        private void MatchAdvertise()
+        private void PlayRandomHappyFeel()
         {
 
             // The int overload of Random.Range excludes the upper bound, so the index runs from 0
             // to Length-1. HappyFeel must not be empty.
-            int randomAdvertiseCollect = Random.Range(0, AudioManager.Instance.HappyFeel.Length);
-            AudioManager.Instance.Play(AudioManager.Instance.HappyFeel[randomAdvertiseCollect]);
+            int randomHappyFeel = Random.Range(0, AudioManager.Instance.HappyFeel.Length);
+            AudioManager.Instance.Play(AudioManager.Instance.HappyFeel[randomHappyFeel]);
         }
         /// <summary>
         /// Called by the owning list. Until then _draggableList is null and drags are ignored.
